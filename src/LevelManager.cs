@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class LevelManager : MonoBehaviour
+{
+    PlayerScript playerScript;
+    public void loadStartMenu()
+    {
+        // Scene names are matched exactly, so each string must equal a scene in the build
+        // settings.
+        SceneManager.LoadScene("startScene");
+    }
+
+    public void StartLevel()
+    {
+        SceneManager.LoadScene("level1");
+    }
+
+    public void StartLeveltwo()
+    {
+        SceneManager.LoadScene("level2");
+    }
+
+    public void GameOver()
+    {
+        SceneManager.LoadScene("GameOverScreen");
+    }
+
+    public void QuitGame()
+    {
+        Application.Quit();
+    }
+
+    public void ScoresScene()
+    {
+        SceneManager.LoadScene("Scores");
+    }
+
+    /// <summary>
+    /// Removes the persistent music object before going back to the start menu.
+    /// </summary>
+    public void RemoveSoundGoStart()
+    {
+        GameObject musicObj = FindObjectOfType<MusicPlayer>()?.gameObject;
+        if (musicObj != null)
+        {
+            Destroy(musicObj);
+        }
+
+        SceneManager.LoadScene("startScene");
+    }
+
+}
