@@ -1,4 +1,4 @@
-ïŧŋusing UnityEngine;
+using UnityEngine;
 
 public class BackgroundScroller : MonoBehaviour
 {
