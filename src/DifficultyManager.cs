@@ -33,6 +33,7 @@ public class DifficultyManager : MonoBehaviour
         int selectedDiff = difficultyDropdown.value + 1;
         gameData.difficulty = selectedDiff;
         SaveSystem.SaveData(gameData);
+        PlayerPrefs.SetInt("Difficulty", selectedDiff);
 
         // Destroy music object
         GameObject musicObj = FindObjectOfType<MusicPlayer>()?.gameObject;

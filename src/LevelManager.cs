@@ -12,12 +12,12 @@ public class LevelManager : MonoBehaviour
 
     public void StartLevel()
     {
-        SceneManager.LoadScene("level1");
+        SceneManager.LoadScene("Level1");
     }
 
     public void StartLeveltwo()
     {
-        SceneManager.LoadScene("level2");
+        SceneManager.LoadScene("Level2");
     }
 
     public void GameOver()
