@@ -85,9 +85,9 @@ public static class Scenes
         Add<EnemySpawner>("EnemySpawner", "looping", true, "waveConfigList", new List<WaveConfig>
         {
             // Five enemies sweep the left of the view and leave through the top.
-            Wave(enemy, 5, -4f, 4f, -2f, 1.5f, 0f, 3f, 1.5f, 6f),
+            Wave(enemy, 5, -4.5f, 3f, -2f, 1.5f, -1.5f, 6f),
             // One enemy crosses from the right and leaves through the top left.
-            Wave(enemy, 1, 3f, 4f, -3f, 4f, -4.5f, 6f),
+            Wave(enemy, 1, 2.8f, 4f, -3f, 4f, -4.5f, 6f),
         });
 
         Add<SpawnMoney>("SpawnMoney",
