@@ -35,7 +35,7 @@ public class PlayerScript : MonoBehaviour
     private void Start()
     {
         playerHealth = GetComponent<PlayerHealth>();
-        // Only found in Start, so a display in a later loaded scene is not found by this object.
+        // Found here for the first level; AddScore looks again once a scene load removed it.
         scoreDisplayer = FindObjectOfType<ScoreDisplayer>();
     }
     private void OnTriggerEnter2D(Collider2D collision)
@@ -62,6 +62,9 @@ public class PlayerScript : MonoBehaviour
             AudioSource.PlayClipAtPoint(coinSound, Camera.main.transform.position, coinVolume);
         }
 
+        // The display of an earlier scene compares equal to null once destroyed, which ?. misses.
+        if (scoreDisplayer == null)
+            scoreDisplayer = FindObjectOfType<ScoreDisplayer>();
         // The null check allows scenes with no score display.
         scoreDisplayer?.UpdateScore(score);
     }

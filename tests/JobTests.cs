@@ -159,6 +159,12 @@ public class JobTests : GameTest
 
         Assert.That(Find<ScoreDisplayer>().GetComponent<TMP_Text>().text, Is.EqualTo("Score: 20"));
         Assert.That(Find<HealthDisplay>().GetComponent<TMP_Text>().text, Is.EqualTo("Health: 90"));
+
+        // In Level2 the carried-over player shows a new score on that level's display at once.
+        SceneManager.LoadScene("Level2");
+        Scenes.Run(0.04f);
+        Find<PlayerScript>().AddScore(5);
+        Assert.That(Find<ScoreDisplayer>().GetComponent<TMP_Text>().text, Is.EqualTo("Score: 25"));
     }
 
     [Test]
