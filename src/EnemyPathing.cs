@@ -57,7 +57,7 @@ public class EnemyPathing : MonoBehaviour
 
             // The index only advances on an exact match; MoveTowards lands exactly on the target
             // once it is within one step.
-            if (transform.position == (Vector3)targetPosition)
+            if (transform.position == targetPosition)
             {
                 waypointIndex++;
             }

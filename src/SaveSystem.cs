@@ -24,8 +24,7 @@ public static class SaveSystem
             try
             {
                 // JsonUtility throws ArgumentException on bad JSON, which falls back to defaults.
-                GameData data = JsonUtility.FromJson<GameData>(File.ReadAllText(path));
-                return data;
+                return JsonUtility.FromJson<GameData>(File.ReadAllText(path));
             }
             catch (System.ArgumentException)
             {
@@ -36,8 +35,7 @@ public static class SaveSystem
         else
         {
             // Create a new one if nothing is in place
-            GameData data = new GameData();
-            return data;
+            return new GameData();
         }
     }
 }
