@@ -2,13 +2,13 @@ using UnityEngine;
 using TMPro;
 public class HealthDisplay : MonoBehaviour
 {
-    TMP_Text Health;
+    TMP_Text healthText;
     PlayerHealth playerHealth;
 
     // Start is called once before the first execution of Update after the MonoBehaviour is created
     void Start()
     {
-        Health = GetComponent<TMP_Text>();
+        healthText = GetComponent<TMP_Text>();
         playerHealth = FindObjectOfType<PlayerHealth>();
         // Needs a PlayerHealth in the scene; Start throws if none is found.
         Updatehealth(playerHealth.GetHealth());
@@ -18,11 +18,11 @@ public class HealthDisplay : MonoBehaviour
     void Update()
     {
         // Polls the health every frame, so the text stays current even without Updatehealth calls.
-        Health.text = "Health: " + playerHealth.GetHealth().ToString();
+        healthText.text = "Health: " + playerHealth.GetHealth().ToString();
     }
 
     public void Updatehealth(int health)
     {
-        Health.text = "Health: " + health;
+        healthText.text = "Health: " + health;
     }
 }

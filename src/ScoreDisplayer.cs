@@ -4,12 +4,12 @@ using UnityEngine;
 
 public class ScoreDisplayer : MonoBehaviour
 {
-    TMP_Text Score;
+    TMP_Text scoreText;
     PlayerScript playerscript;
     // Start is called once before the first execution of Update after the MonoBehaviour is created
     void Start()
     {
-        Score = GetComponent<TMP_Text>();
+        scoreText = GetComponent<TMP_Text>();
         playerscript = FindObjectOfType<PlayerScript>();
         // Needs a PlayerScript in the scene when Start runs.
         UpdateScore(playerscript.GetScore());
@@ -19,10 +19,10 @@ public class ScoreDisplayer : MonoBehaviour
     void Update()
     {
         // Reads the score every frame, so UpdateScore is overwritten on the next frame.
-        Score.text = "Score: " + playerscript.GetScore().ToString();
+        scoreText.text = "Score: " + playerscript.GetScore().ToString();
     }
     public void UpdateScore(int score)
     {
-        Score.text = "Score: " + score.ToString();
+        scoreText.text = "Score: " + score.ToString();
     }
 }
