@@ -19,7 +19,7 @@ public class EnemyPathing : MonoBehaviour
         // Adjust speed based on difficulty BEFORE moving
         ApplyDifficultySpeed();
 
-        waypointsList = waveConfig.GetPathPrefab();
+        waypointsList = waveConfig.GetWaypoints();
         // Snaps to the first waypoint; an empty path list throws here.
         transform.position = waypointsList[0].transform.position;
     }

@@ -32,7 +32,7 @@ public class EnemySpawner : MonoBehaviour
         {
             var newEnemy = Instantiate(
                    waveConfig.GetEnemyPrefab(),
-                    waveConfig.GetPathPrefab()[0].position,
+                    waveConfig.GetWaypoints()[0].position,
                    Quaternion.identity);
 
             // The enemy prefab must carry EnemyPathing, or this line throws.

@@ -19,7 +19,7 @@ public class WaveConfig : ScriptableObject
     /// <summary>
     /// Only direct children of the path prefab count as waypoints, in hierarchy order.
     /// </summary>
-    public List<Transform> GetPathPrefab()
+    public List<Transform> GetWaypoints()
     {
         var listOfWaypoints = new List<Transform>();
 

@@ -90,7 +90,7 @@ public class JobTests : GameTest
         Load("Level1");
         var enemy = WaitFor<EnemyPathing>();
         var config = Field<WaveConfig>(enemy, "waveConfig");
-        List<Transform> path = config.GetPathPrefab();
+        List<Transform> path = config.GetWaypoints();
         var configs = new HashSet<WaveConfig>();
         int reached = 0;
         for (int frame = 0; frame < 1500; frame++)
