@@ -10,7 +10,7 @@ public class GameData
     public int difficulty; // 1 = Easy, 2 = Medium, 3 = Hard
     public string lastPlayerName; // name saved from the last winning screen
 
-    // New lists for top 3 leaderboard
+    // Lists for the top 3 leaderboard
     public List<int> highScores; // e.g. [100, 50, 25]
     /// <summary>
     /// Runs parallel to highScores; each name sits at the same index as its score.
